@@ -187,6 +187,7 @@ public class Keyboard : MonoBehaviour
 	}
 	public void Show()
 	{
+		gameObject.SetActive(true);
 		StartCoroutine(ShowYield());
 	}
 	
