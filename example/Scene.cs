@@ -204,7 +204,7 @@ public class Scene
 		return (go.activeSelf ? "active" : "inactive") + (group != null ? ", alpha " + group.alpha.ToString("0.00", CultureInfo.InvariantCulture) : "");
 	}
 
-	static int Grey(Color color)
+	public static int Grey(Color color)
 	{
 		return ((Color32)color).r;
 	}

@@ -46,9 +46,9 @@ public class MenuTests : SceneTest
 	{
 		Start();
 		Run("down a");
-		Assert.Equal(45, Grey(Find<Text>(scene.keyboard, "Keys/a/Text").color));
+		Assert.Equal(45, Scene.Grey(Find<Text>(scene.keyboard, "Keys/a/Text").color));
 		Run("up a");
-		Assert.Equal(128, Grey(Find<Text>(scene.keyboard, "Keys/a/Text").color));
+		Assert.Equal(128, Scene.Grey(Find<Text>(scene.keyboard, "Keys/a/Text").color));
 		Run("type bcdefghijklmnopq");
 		Assert.Equal("abcdefghijklmno", scene.keyboard.inputField.text);
 		Run("down backspace", "up backspace");
@@ -65,10 +65,10 @@ public class MenuTests : SceneTest
 		Assert.Equal("a", Find<Text>(scene.keyboard, "Keys/a/Text").text);
 		Run("up shift", "type a");
 		Assert.Equal("A", Find<Text>(scene.keyboard, "Keys/a/Text").text);
-		Assert.Equal(45, Grey(Find<Image>(scene.keyboard, "Keys/shift/Picture").color));
+		Assert.Equal(45, Scene.Grey(Find<Image>(scene.keyboard, "Keys/shift/Picture").color));
 		Run("up shift", "type a");
 		Assert.Equal("a", Find<Text>(scene.keyboard, "Keys/a/Text").text);
-		Assert.Equal(128, Grey(Find<Image>(scene.keyboard, "Keys/shift/Picture").color));
+		Assert.Equal(128, Scene.Grey(Find<Image>(scene.keyboard, "Keys/shift/Picture").color));
 		Assert.Equal("Aa", scene.keyboard.inputField.text);
 	}
 

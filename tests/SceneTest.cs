@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is one global scene.
@@ -57,11 +56,6 @@ public abstract class SceneTest
 		foreach (string name in path.Split('/'))
 			t = t.Cast<Transform>().First(c => c.name == name);
 		return t.GetComponent<T>();
-	}
-
-	protected static byte Grey(Color color)
-	{
-		return ((Color32)color).r;
 	}
 
 	static int FreePort()
