@@ -31,8 +31,9 @@ public class AdmobScript : MonoBehaviour
 	RewardBasedVideoAd rewardBasedVideo;
 	
 	/// <summary>
-	/// Percent thresholds compared against Random.Range(0,100), which returns 0..99. A value of 50
-	/// passes 51 of 100 rolls.
+	/// Percent thresholds compared against Random.Range(0,100), which returns 0..99. The banner
+	/// passes on rolls below s_showAdBar, so 0 turns it off; an interstitial rate of 50 passes 51 of
+	/// 100 rolls.
 	/// </summary>
 	static int s_showAdBar         = 50;
 	static int s_showInterstitial  = 90;
@@ -104,8 +105,8 @@ public class AdmobScript : MonoBehaviour
 
 				if( PlayerPrefs.GetInt("isPaidVersion",0) != 0 )
 				{
-					// Paid version drops both ad rates to 6 of 100 rolls, unless the remote config
-					// later overwrites them.
+					// Paid version drops the banner to 5 and interstitials to 6 of 100 rolls, unless
+					// the remote config later overwrites them.
 					s_showAdBar = 5;
 					s_showInterstitial = 5;
 				}
@@ -245,7 +246,7 @@ public class AdmobScript : MonoBehaviour
 	private void RequestBanner()
 	{
         DestroyBanner();
-		if( UnityEngine.Random.Range(0,100) <= s_showAdBar )
+		if( UnityEngine.Random.Range(0,100) < s_showAdBar )
 		{
 	        bannerView = new BannerView(adBarUnitId, AdSize.Banner, AdPosition.TopLeft);
 
@@ -670,8 +671,7 @@ public class AdmobScript : MonoBehaviour
 					int showInterstitial = (int)data["showInterstitial"];	//插屏广告
 					int noAdCount       = (int)data["noAdCount"];			//间隔次数才进入广告
 					int mode = (int)data["opAdMode"];
-                    // noAdCount of 0 also turns the banner rate to 0, which still passes on a roll
-                    // of 0.
+                    // noAdCount of 0 also turns the banner rate to 0, so no banner is shown.
                     if (noAdCount==0) showAdBar = 0;
                     PlayerPrefs.SetInt("showAdBar", showAdBar);
 					PlayerPrefs.SetInt("showInterstitial",showInterstitial);
@@ -702,6 +702,7 @@ public class AdmobScript : MonoBehaviour
 			s_showAdBar 	    = PlayerPrefs.GetInt("showAdBar", s_showAdBar);
 			s_showInterstitial  = PlayerPrefs.GetInt("showInterstitial", s_showInterstitial);
 			s_noAdCount 	    = PlayerPrefs.GetInt("noAdCount", s_noAdCount);
+			s_mode              = (OpAdMode)PlayerPrefs.GetInt("opAdMode", (int)s_mode);
 		}
 		
 		// The banner is requested only once the rates are settled.
