@@ -14,17 +14,17 @@ public class Lang : MonoBehaviour
 
 	public void Start()
 	{
-		var text = GTXTStorageLoc.Instance.Get(this.locID, new object[0]);
+		var text = GTXTStorageLoc.Instance.Get(this.locID);
 		// Needs a Text component on the same object.
-		base.GetComponent<Text>().text = text;
+		GetComponent<Text>().text = text;
 		// The shared strings load once, on the first Start, with a null strLoading as the marker.
 		if (Lang.strLoading == null)
 		{
-			Lang.strLoading = GTXTStorageLoc.Instance.Get("loading", new object[0]);
-			Lang.strConnectionFiled = GTXTStorageLoc.Instance.Get("con_failed", new object[0]);
-			Lang.strUploading = GTXTStorageLoc.Instance.Get("upl_ing", new object[0]);
-			Lang.strUploadFiled = GTXTStorageLoc.Instance.Get("upl_fail", new object[0]);
-			Lang.strUploadComplete = GTXTStorageLoc.Instance.Get("upl_comp", new object[0]);
+			Lang.strLoading = GTXTStorageLoc.Instance.Get("loading");
+			Lang.strConnectionFiled = GTXTStorageLoc.Instance.Get("con_failed");
+			Lang.strUploading = GTXTStorageLoc.Instance.Get("upl_ing");
+			Lang.strUploadFiled = GTXTStorageLoc.Instance.Get("upl_fail");
+			Lang.strUploadComplete = GTXTStorageLoc.Instance.Get("upl_comp");
 		}
 	}
 }
