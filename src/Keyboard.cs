@@ -248,12 +248,12 @@ public class Keyboard : MonoBehaviour
 				{
 					if (item2.name.Equals("Text"))
 					{
-						string tempString = ((Text)item2.GetComponent(typeof(Text))).text.ToLower();
+						string tempString = item2.GetComponent<Text>().text.ToLower();
 
 						if (isShiftPressed)
-							tempString = ((Text)item2.GetComponent(typeof(Text))).text.ToUpper();
+							tempString = item2.GetComponent<Text>().text.ToUpper();
 
-						((Text)item2.GetComponent(typeof(Text))).text = tempString;
+						item2.GetComponent<Text>().text = tempString;
 					}
 					// Only the child named "Picture" under the key named "shift" (any case) is
 					// tinted. It shows dark while shift is on.
@@ -265,7 +265,7 @@ public class Keyboard : MonoBehaviour
 							colorVal = new Color32 (45, 45, 45, 255);
 						
 						
-						((Image)item2.GetComponent(typeof(Image))).color = colorVal;
+						item2.GetComponent<Image>().color = colorVal;
 						
 					}
 				}

@@ -178,11 +178,6 @@ namespace UnityEngine
 		{
 			return components.OfType<T>().FirstOrDefault();
 		}
-
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(type.IsInstanceOfType);
-		}
 	}
 
 	public class Component : Object
@@ -203,11 +198,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 	}
 
