@@ -783,9 +783,6 @@ public class AdmobScript : MonoBehaviour
 	}
 
 
-	static CallbackFunc cu;
-	static CallbackFunc cv;
-	
 	public static void s_ShowInterstitialOrVideo( float time, OnCloseAdCallback closeCallback = null )
 	{
 		if(( Instance != null )&&
